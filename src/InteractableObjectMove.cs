@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with empty lifecycle hooks.
+/// </summary>
+public class InteractableObjectMove : MonoBehaviour
+{
+
+    // Start is called once before the first execution of Update after the MonoBehaviour is created
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}
