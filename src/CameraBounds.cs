@@ -14,6 +14,6 @@ public class CameraBounds : MonoBehaviour
     {
         // Bounds come from camBounds' BoxCollider2D and are read every frame, so moving or
         // resizing it is picked up.
-        Mathf.Clamp(transform.position.y, camBounds.GetComponent<BoxCollider2D>().bounds.min.y, camBounds.GetComponent<BoxCollider2D>().bounds.max.y);
+        transform.position = new Vector3(transform.position.x, Mathf.Clamp(transform.position.y, camBounds.GetComponent<BoxCollider2D>().bounds.min.y, camBounds.GetComponent<BoxCollider2D>().bounds.max.y), transform.position.z);
     }
 }

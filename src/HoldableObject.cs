@@ -34,9 +34,8 @@ public class HoldableObject : MonoBehaviour
             transform.position = socket.position;
         }
 
-        // Both checks can run in the same frame if the player is in range while holding this
-        // object.
-        if (Input.GetKeyDown(KeyCode.E) && canInteract)
+        // The pick-up check is for an object that is not carried, so E with it in hand only drops it.
+        if (Input.GetKeyDown(KeyCode.E) && canInteract && !beingHeld)
         {
            
             player.InteractE("pickUp", null);

@@ -69,7 +69,7 @@ public class Menu : MonoBehaviour
 
     public void MenuButton()
     {
-     
+        SceneManager.LoadScene("MainMenu");
     }
 
     public void QuitButton()

@@ -12,6 +12,7 @@ public class PlaySoundUWU : StateMachineBehaviour
         {
             Debug.Log("couldnt find randomizer");
         }
+        soundFolder?.GetComponent<Soundrandomizer>().PlaySound();
 
         
 

@@ -385,9 +385,8 @@ public class PlayerScript : MonoBehaviour
             }
         }
 
-        // With a null currentPlatform the tag is null, so the else branch runs and needs
-        // currentPlatform set.
-        if (currentPlatform?.tag == "Floor")
+        // A null currentPlatform is the floor.
+        if (currentPlatform == null || currentPlatform.tag == "Floor")
         {
             EnteredFloor();
         }
@@ -533,6 +532,10 @@ public class PlayerScript : MonoBehaviour
         {
             canEnterDoor = true;
             currentInteraction = "interactDoor";
+        }
+        if (collision.GetComponent<InteractableObject>())
+        {
+            interactObject = true;
         }
 
         // Jump in or out of platform
