@@ -118,7 +118,7 @@ public class GameHost
         parts.Add("panels: " + string.Join(", ", panels.Where(panel => panel.activeSelf).Select(panel => panel.name)));
         IEnumerable<string> texts = UnityEngine.Object.FindObjectsByType<TextMeshProUGUI>(FindObjectsSortMode.None).Select(t => t.text.Replace('\n', ' '));
         parts.Add("texts: " + string.Join(" / ", texts));
-        return string.Join(" | ", parts);
+        return string.Join(" | ", parts).TrimEnd();
     }
 
     private static string Name(UnityEngine.Object o) => o ? o.name : "-";

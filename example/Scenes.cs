@@ -49,7 +49,7 @@ public static class Scenes
 
         PlayerScript player = Cat();
         Platform("Kanope", 9f, 3.75f, 6f, 0.5f, false);
-        Platform("Table", 18f, 6.25f, 8f, 0.5f, false);
+        Platform("Table", 17f, 6.25f, 8f, 0.5f, false);
         Platform("Basket", 35f, 2.3f, 6f, 3.4f, true);
         CollisionManager manager = Make("CollisionManager", 0f, 0f).AddComponent<CollisionManager>();
         GameObject floorTrigger = Make("FloorTrigger", 55f, 0.15f);

@@ -35,12 +35,8 @@ public abstract class GameTest
         return output.ToString().Substring(start);
     }
 
-    /// <summary>Starts the game from the main menu and waits out the start cutscene.</summary>
-    protected string EnterHouse(params string[] commands)
-    {
-        Do("call Menu.StartGame", "wait 110");
-        return Do(commands);
-    }
+    /// <summary>Starts the game from the main menu, waits out the start cutscene and runs the commands.</summary>
+    protected string EnterHouse(params string[] commands) => Do("call Menu.StartGame", "wait 110") + Do(commands);
 
     protected static GameObject Named(string name) => GameObject.Find(name);
 }
