@@ -57,7 +57,7 @@ namespace UnityEngine
                 if (Holds(state) && !state.held)
                 {
                     entered = state;
-                    Exit(timeInState / current?.length ?? 0f);
+                    Exit(current == null ? 0f : timeInState / current.length);
                     triggers.ExceptWith(state.condition);
                     current = state;
                     timeInState = 0f;

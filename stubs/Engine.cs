@@ -52,7 +52,8 @@ namespace UnityEngine
         public static bool QuitRequested;
         /// <summary>Builds the named scene, as the engine would load it from its assets.</summary>
         public static Action<string> SceneBuilder;
-        public static readonly string[] Layers = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null };
+        /// <summary>Layer names by number: Unity's built-in ones; the host adds the game's own.</summary>
+        public static readonly string[] Layers = new[] { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" }.Concat(new string[26]).ToArray();
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly List<(MonoBehaviour owner, IEnumerator body, int frame, float until)> routines = new List<(MonoBehaviour, IEnumerator, int, float)>();
@@ -107,7 +108,7 @@ namespace UnityEngine
                 else if (routine.frame < frame && Time >= routine.until - 0.001f)
                 {
                     routines.Remove(routine);
-                    Advance(routine.owner, routine.body);
+                    StartCoroutine(routine.owner, routine.body);
                 }
             }
             foreach (Animator animator in Active().SelectMany(g => g.components).OfType<Animator>().ToList())
@@ -192,9 +193,8 @@ namespace UnityEngine
             }
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body) => Advance(owner, body);
-
-        private static void Advance(MonoBehaviour owner, IEnumerator body)
+        /// <summary>Runs the coroutine up to its next yield and keeps it to resume after that.</summary>
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
         {
             bool running = false;
             Guard(() => running = body.MoveNext());

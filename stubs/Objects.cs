@@ -32,8 +32,6 @@ namespace UnityEngine
 
         public override int GetHashCode() => base.GetHashCode();
 
-        public override string ToString() => name;
-
         public static Object FindFirstObjectByType(Type type)
         {
             return Engine.Active().SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
