@@ -90,7 +90,7 @@ namespace UnityEngine
         {
             stepping = true;
             frame++;
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => !b.started))
+            foreach (MonoBehaviour behaviour in Components<MonoBehaviour>().Where(b => !b.started))
             {
                 Awake(behaviour);
                 behaviour.started = true;
@@ -111,7 +111,7 @@ namespace UnityEngine
                     StartCoroutine(routine.owner, routine.body);
                 }
             }
-            foreach (Animator animator in Active().SelectMany(g => g.components).OfType<Animator>().ToList())
+            foreach (Animator animator in Components<Animator>())
             {
                 animator.Tick(DeltaTime);
             }
@@ -163,6 +163,9 @@ namespace UnityEngine
 
         internal static List<GameObject> Active() => objects.Where(g => g.activeInHierarchy).ToList();
 
+        /// <summary>The components of type T on the scene's active objects, as a snapshot.</summary>
+        internal static List<T> Components<T>() => Active().SelectMany(g => g.components).OfType<T>().ToList();
+
         internal static void Awake(MonoBehaviour behaviour)
         {
             if (!behaviour.awoken)
@@ -205,11 +208,10 @@ namespace UnityEngine
             }
         }
 
-        private static List<MonoBehaviour> Behaviours() => Active().SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
 
         private static void Broadcast(string message)
         {
-            foreach (MonoBehaviour behaviour in Behaviours().Where(b => b.started))
+            foreach (MonoBehaviour behaviour in Components<MonoBehaviour>().Where(b => b.started))
             {
                 if (behaviour.gameObject.activeInHierarchy)
                 {

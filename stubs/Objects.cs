@@ -34,14 +34,14 @@ namespace UnityEngine
 
         public static Object FindFirstObjectByType(Type type)
         {
-            return Engine.Active().SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+            return Engine.Components<Component>().FirstOrDefault(type.IsInstanceOfType);
         }
 
         public static T FindFirstObjectByType<T>() where T : Object => (T)FindFirstObjectByType(typeof(T));
 
         public static T[] FindObjectsByType<T>(FindObjectsSortMode sortMode) where T : Object
         {
-            return Engine.Active().SelectMany(g => g.components).OfType<T>().ToArray();
+            return Engine.Components<T>().ToArray();
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace UnityEngine
         {
             RaycastHit2D nearest = new RaycastHit2D();
             float nearestDistance = float.MaxValue;
-            foreach (Collider2D collider in Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
+            foreach (Collider2D collider in Engine.Components<Collider2D>().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
             {
                 Bounds b = collider.bounds;
                 float enter = 0f, exit = distance;
@@ -101,8 +101,8 @@ namespace UnityEngine
         /// </summary>
         internal static void Simulate(float deltaTime)
         {
-            List<Collider2D> colliders = Colliders();
-            foreach (Rigidbody2D body in Engine.Active().SelectMany(g => g.components).OfType<Rigidbody2D>())
+            List<Collider2D> colliders = Engine.Components<Collider2D>();
+            foreach (Rigidbody2D body in Engine.Components<Rigidbody2D>())
             {
                 body.velocity.y += Gravity * body.gravityScale * deltaTime;
                 Vector2 move = body.velocity * deltaTime;
@@ -130,7 +130,7 @@ namespace UnityEngine
             // A pair touches when one is a trigger and one side has a body; a trigger that turns
             // solid ends its contact.
             HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
-            colliders = Colliders();
+            colliders = Engine.Components<Collider2D>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
@@ -159,7 +159,5 @@ namespace UnityEngine
             contacts.Clear();
             contacts.UnionWith(touching);
         }
-
-        private static List<Collider2D> Colliders() => Engine.Active().SelectMany(g => g.components).OfType<Collider2D>().ToList();
     }
 }
