@@ -134,12 +134,15 @@ namespace UnityEngine
             // The scene loader leaves serialized lists and arrays empty, never null.
             foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField));
-                if (serialized && field.GetValue(component) == null && field.FieldType.IsArray)
+                if (!(field.IsPublic || field.IsDefined(typeof(SerializeField))) || field.GetValue(component) != null)
+                {
+                    continue;
+                }
+                if (field.FieldType.IsArray)
                 {
                     field.SetValue(component, Array.CreateInstance(field.FieldType.GetElementType(), 0));
                 }
-                else if (serialized && field.GetValue(component) == null && field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                else if (field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                 {
                     field.SetValue(component, Activator.CreateInstance(field.FieldType));
                 }
