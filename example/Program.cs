@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 
 public class GameHost
 {
-    private const string Usage = "usage: KEYS [N] (keys a d s e q space shift esc click rclick, joined by +) | wait N | call Type.Method | pick NAME N";
+    private const string Usage = "usage: KEYS [N] (keys a d s e q space shift esc click rclick, joined by +) | wait N | call Type.Method | pick NAME N | show NAME";
 
     private static readonly Dictionary<string, KeyCode> keys = new Dictionary<string, KeyCode>
     {
@@ -59,6 +59,11 @@ public class GameHost
         {
             dropdown.value = option;
         }
+        else if (words[0] == "show" && words.Length > 1)
+        {
+            System.Console.WriteLine(Show(string.Join(" ", words.Skip(1))));
+            return;
+        }
         else if (held.All(keys.ContainsKey) && (words.Length == 1 || (words.Length == 2 && int.TryParse(words[1], out count))))
         {
             Frames(count, held.Select(k => keys[k]).ToArray());
@@ -99,6 +104,29 @@ public class GameHost
         }
         Engine.Guard(() => method.Invoke(target, null));
         return true;
+    }
+
+    /// <summary>One line of what the screen shows of the active object of that name.</summary>
+    private static string Show(string name)
+    {
+        GameObject shown = GameObject.Find(name);
+        if (!shown)
+        {
+            return "no active object " + name;
+        }
+        Vector3 p = shown.transform.position;
+        string line = $"{shown.name} x={p.x:0.00} y={p.y:0.00}";
+        SpriteRenderer sprite = shown.GetComponent<SpriteRenderer>();
+        if (sprite)
+        {
+            line += sprite.enabled ? " visible" : " hidden";
+        }
+        Animator animator = shown.GetComponent<Animator>();
+        if (animator)
+        {
+            line += $" state {animator.StateName ?? "-"} bools on: {string.Join(", ", animator.BoolsOn.DefaultIfEmpty("-"))}";
+        }
+        return line;
     }
 
     private static string Status()

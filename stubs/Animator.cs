@@ -16,6 +16,7 @@ namespace UnityEngine
     {
         private readonly List<State> states = new List<State>();
         private readonly Dictionary<string, float> values = new Dictionary<string, float>();
+        private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         private readonly HashSet<string> triggers = new HashSet<string>();
         private State current;
         private float timeInState;
@@ -24,15 +25,18 @@ namespace UnityEngine
         /// <summary>The state playing now, or null.</summary>
         public string StateName => current?.name;
 
+        /// <summary>The names of the bools that are on, for the host's screen.</summary>
+        public IEnumerable<string> BoolsOn => bools.Where(b => b.Value).Select(b => b.Key);
+
         public void SetTrigger(string name) => triggers.Add(name);
 
-        public void SetBool(string name, bool value) => values[name] = value ? 1f : 0f;
+        public void SetBool(string name, bool value) => bools[name] = value;
 
         public void SetFloat(string name, float value) => values[name] = value;
 
         public void SetInteger(string name, int value) => values[name] = value;
 
-        public bool GetBool(string name) => values.TryGetValue(name, out float value) && value != 0f;
+        public bool GetBool(string name) => bools.GetValueOrDefault(name);
 
         /// <summary>
         /// Describes a state of the controller, which Unity keeps in an asset. It is entered when its
