@@ -404,8 +404,8 @@ public class PlayerScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets every platform reference and the jump-down flag, and puts the player at the fixed
-    /// floor depth.
+    /// Resets every platform reference and the jump-over and jump-down flags, and puts the player
+    /// at the fixed floor depth.
     /// </summary>
     public void EnteredFloor()
     {
@@ -416,6 +416,7 @@ public class PlayerScript : MonoBehaviour
         onPlatform = false;
         Debug.Log("player entered floor");
         manager.ClearColliders();
+        jumpOverRay = false;
         jumpDownRay = false;
     }
     #endregion
@@ -661,9 +662,10 @@ public class PlayerScript : MonoBehaviour
             }
         }
 
-        // jumpOverRay and jumpDownRay may come from earlier frames. jumpDownRay only refreshes
-        // while s is held and clears in EnteredFloor.
-        if (groundedPlatform.collider != null || groundedPlatform1.collider != null || jumpOverRay || jumpDownRay)
+        // jumpOverRay and jumpDownRay may come from earlier frames. jumpOverRay only refreshes on a
+        // platform, jumpDownRay only while s is held, and both clear in EnteredFloor. A Floor hit
+        // leaves no jump type, so it is no platform to jump to.
+        if ((groundedPlatform.collider != null || groundedPlatform1.collider != null || jumpOverRay || jumpDownRay) && !string.IsNullOrEmpty(jumpSwitch))
         {
             platformAvailable = true;
         }

@@ -82,7 +82,8 @@ public class JobTests : GameTest
     [Fact]
     public void LookDownFromTheSofaAndJumpDownToTheFloor()
     {
-        EnterHouse("d 40", "wait 10", "space", "wait 30", "s 5");
+        // At the sofa's right end the middle ray sees the table.
+        EnterHouse("d 40", "wait 10", "space", "wait 30", "d 20", "wait 5", "s 5");
         Assert.Equal("LookingDown", CatState);
         Assert.True(Cat.cameraTarget.position.y < 6.5f);
 
@@ -93,6 +94,10 @@ public class JobTests : GameTest
         Assert.Null(Cat.currentPlatform);
         Assert.False(Cat.onPlatform);
         Assert.True(Named("Kanope").GetComponent<Collider2D>().isTrigger);
+
+        // Far from the furniture, Space is a plain jump again.
+        Do("a 150", "wait 20", "space", "wait 10");
+        Assert.True(Cat.transform.position.y > 2f);
     }
 
     [Fact]

@@ -13,6 +13,18 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void AFloorAheadIsNoPlatformSoSpaceJumpsPlainly()
+    {
+        EnterHouse();
+        GameObject ledge = new GameObject("Ledge") { tag = "Floor", layer = 6 };
+        ledge.transform.position = new Vector3(-5f, 3.75f, 0f);
+        ledge.AddComponent<BoxCollider2D>().size = new Vector2(4f, 0.5f);
+        Do("a", "wait 30", "space", "wait 10");
+        Assert.True(Cat.transform.position.y > 2f);
+        Assert.True(Cat.inputEnabled);
+    }
+
+    [Fact]
     public void ThePlatformClampsTheCatInsideItsEdges()
     {
         // The sofa ends at x 12; a third of the cat's width of 3 is kept inside.
