@@ -73,12 +73,11 @@ public class PlayerMovement : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.D) && !autoWalk || fakeInputRightPress)
             {
                 cameraTarget.transform.position = transform.position + new Vector3(0, 2, 0);
+                // A fake press is used once, whether or not it turns the player.
+                fakeInputRightPress = false;
 
                 if (!facingRight)
                 {
-                    // The fake press is cleared only when a turn actually happens; if already
-                    // facing right it stays set and recenters the camera target every frame.
-                    fakeInputRightPress = false;
                     animator.SetTrigger("TurnRight");
                     facingRight = true;
                 }
@@ -86,10 +85,10 @@ public class PlayerMovement : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.A) && !autoWalk || fakeInputLeftPress)
             {
                 cameraTarget.transform.position = transform.position + new Vector3(0, 2, 0);
+                fakeInputLeftPress = false;
 
                 if (facingRight)
                 {
-                    fakeInputLeftPress = false;
                     animator.SetTrigger("TurnLeft");
                     facingRight = false;
                 }
@@ -260,7 +259,8 @@ public class PlayerMovement : MonoBehaviour
 
 
         // jumpOverRay comes from the previous RaycastJumpOver call, so standing on a platform
-        // keeps a jump target available. jumpTo is never reset when nothing hits.
+        // keeps a jump target available; it clears once off the platform. jumpTo is never reset
+        // when nothing hits.
         if (hit2.collider == null && hit.collider == null && jumpOverRay == false) 
         {
             platformAvailable = false;
@@ -270,11 +270,10 @@ public class PlayerMovement : MonoBehaviour
 
     private void OnTriggerStay2D(Collider2D collision)
     {
-        // door is overwritten by every trigger the player touches, so a non-door trigger sets it
-        // to null.
-        door = collision.GetComponent<Door>();
-        if (door != null)
+        // Only a door trigger sets door, so another trigger overlapping it does not clear it.
+        if (collision.GetComponent<Door>() != null)
         {
+            door = collision.GetComponent<Door>();
             canEnterDoor = true;
             door.canEnter = true;
         }
@@ -282,9 +281,9 @@ public class PlayerMovement : MonoBehaviour
     
     private void OnTriggerExit2D(Collider2D collision)
     {
-        door = collision.GetComponent<Door>();
-        if (door != null)
+        if (collision.GetComponent<Door>() != null)
         {
+            door = collision.GetComponent<Door>();
             canEnterDoor = false;
             door.canEnter = false;
         }
@@ -375,7 +374,7 @@ public class PlayerMovement : MonoBehaviour
         {
             onPlatform = true;
         }
-        else { onPlatform = false; }
+        else { onPlatform = false; jumpOverRay = false; }
 
 
         //inactivity
