@@ -30,8 +30,9 @@ public class GlassesSpawner : MonoBehaviour
     {
         if (collision.GetComponent<PlayerScript>())
         {
-            // Leaving the trigger always shows the player sprite again.
+            // Leaving the trigger always shows the player sprite again and ends the hiding.
             playerCanInteract = false;
+            playerInteracting = false;
             if (player != null)
             {
                 player.SpriteEnabled(true);

@@ -57,7 +57,11 @@ public class InteractableObject : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // Any collider entering enables interaction, not only the player.
+        // Only the player entering enables interaction.
+        if (!collision.GetComponent<PlayerScript>())
+        {
+            return;
+        }
         canInteract = true;
         // Objects used with Space disable jumping while in range, so the key is not also a jump.
         if(usedKey == KeyCode.Space)
@@ -69,6 +73,10 @@ public class InteractableObject : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D collision)
     {
+        if (!collision.GetComponent<PlayerScript>())
+        {
+            return;
+        }
         canInteract = false;
         if (usedKey == KeyCode.Space)
         {
