@@ -37,13 +37,13 @@ public class ObjectSpawner : MonoBehaviour
         {
             // Spawns a fresh copy at the spawner's own position on every E press while in range,
             // so repeated presses create repeated objects.
-            GameObject tempParent = Instantiate(instance, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
-            player.heldObject = tempParent;
+            GameObject spawnedObject = Instantiate(instance, transform.position, Quaternion.identity);
+            player.heldObject = spawnedObject;
 
             
             // heldObject is assigned before InteractE runs, so the pickup logic already sees the
             // new object.
-            player.InteractE("pickUp", tempParent);
+            player.InteractE("pickUp", spawnedObject);
             Debug.Log("interact you fuckass");
         }
     }
