@@ -8,9 +8,9 @@ public class CollisionManager : MonoBehaviour
     void Start()
     {
         // Only objects tagged "Climbable" are gathered. Each one needs a Collider2D.
-        foreach (GameObject col in GameObject.FindGameObjectsWithTag("Climbable"))
+        foreach (GameObject climbableObject in GameObject.FindGameObjectsWithTag("Climbable"))
         {
-            gameColliders.Add(col.GetComponent<Collider2D>());
+            gameColliders.Add(climbableObject.GetComponent<Collider2D>());
         }
     }
 

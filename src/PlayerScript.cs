@@ -796,9 +796,9 @@ public class PlayerScript : MonoBehaviour
 
     #region DoorEntrance
 
-    public void SetDoorExitPos(Vector3 relativePos)
+    public void SetDoorExitPos(Vector3 exitPos)
     {
-        transform.position = relativePos;
+        transform.position = exitPos;
     }
 
     public void MoveCameraTarget(Vector3 targetPos)
@@ -849,7 +849,7 @@ public class PlayerScript : MonoBehaviour
         Gizmos.DrawLine(gameObject.transform.position + (new Vector3(4f, 2.5f, 0f)), gameObject.transform.position + new Vector3(5f, 2.5f, 0f));
         #endregion
 
-        #region RayRight
+        #region RayClimbLeft
         Gizmos.color = Color.green;
         Gizmos.DrawLine(gameObject.transform.position + new Vector3(-4f, 2.5f, 0f), gameObject.transform.position + new Vector3(-5f, 2.5f, 0f));
         #endregion
