@@ -40,11 +40,6 @@ public class InteractableObject : MonoBehaviour
 
 
 
-        if (canInteract)
-        {
-            float distance = Vector3.Distance(transform.position, player.transform.position);
-        }
-
         if (Input.GetKeyDown(usedKey) && canInteract)
         {
 
